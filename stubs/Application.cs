@@ -36,7 +36,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        public static string path = "PlayerPrefs.txt";
+        const string path = "PlayerPrefs.txt";
 
         public static int GetInt(string key)
         {
