@@ -82,6 +82,6 @@ public class PartsScene : Scene
 		if (!movers.Contains(o))
 			return "";
 		Vector3 facing = o.transform.rotation * Vector3.forward;
-		return " at " + o.transform.position + " facing " + facing;
+		return " at " + o.transform.position + " facing " + facing + " up " + o.transform.rotation * Vector3.up;
 	}
 }

@@ -40,6 +40,9 @@ public class Arrow2Move : MonoBehaviour {
 		} else if (Input.GetKey ("left")) { // 왼쪽
 			x = -1;
         }
+		// Without way8 a sideways key overrides forward and back, for the move as for the facing.
+		if (!way8 && x != 0)
+			z = 0;
 
 
         if (lookAt)

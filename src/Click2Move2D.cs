@@ -46,9 +46,9 @@ public class Click2Move2D : MonoBehaviour
     {
         if (lookAt)
         {
-            // LookAt turns the object's forward (+Z) axis toward the target, which also tilts it
-            // out of the X-Y plane.
-            transform.LookAt(targetPosition);
+            // Turns about z alone: forward (+Z) stays toward the depth, so the sprite stays flat to
+            // the camera, and its up axis points at the target.
+            transform.LookAt(transform.position + Vector3.forward, targetPosition - transform.position);
         }
 
         transform.position = Vector3.MoveTowards(transform.position, targetPosition, moveSpeed * Time.deltaTime);

@@ -84,8 +84,8 @@ public class Click2Move2Ds : MonoBehaviour
     {
         if (lookAt)
         {
-            // If lookAt is on, the object turns its forward axis toward the click.
-            transform.LookAt(targetPosition);
+            // If lookAt is on, the object turns about z alone, its up axis toward the click.
+            transform.LookAt(transform.position + Vector3.forward, targetPosition - transform.position);
         }
 
         transform.position = Vector3.MoveTowards(transform.position, targetPosition, moveSpeed * Time.deltaTime);

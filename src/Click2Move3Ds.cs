@@ -55,16 +55,16 @@ public class Click2Move3Ds : MonoBehaviour
         {
             if (moveType == MOVE_TYPE.X_MOVE)
             {
-                // This takes only the hit's x and keeps the stored y and z, which are zero until
-                // another mode sets them.
-                targetPosition = new Vector3(ray.GetPoint(rayDistance).x, targetPosition.y, targetPosition.z);
+                // This takes only the hit's x and keeps the player's own y and z.
+                targetPosition = new Vector3(ray.GetPoint(rayDistance).x, transform.position.y, transform.position.z);
             }
             else if(moveType == MOVE_TYPE.Y_MOVE)
             {
                 // The hit lies on the horizontal plane through the player, so its y is the
-                // player's height.
+                // player's height; the player's own x is kept, so the move is along the ground's
+                // second axis (Z) alone.
                 targetPosition = ray.GetPoint(rayDistance);
-                targetPosition = new Vector3(targetPosition.x, ray.GetPoint(rayDistance).y, targetPosition.z);
+                targetPosition = new Vector3(transform.position.x, ray.GetPoint(rayDistance).y, targetPosition.z);
             }
             else if(moveType == MOVE_TYPE.XY_MOVE)
             {

@@ -99,6 +99,7 @@ public class ScrollManager : MonoBehaviour {
             // Loads the first three rows of mapDatas; mapIndex is 1-based, hence the minus one.
             roads[i] = (Transform)Instantiate(DataManager.Instance.mapManager.mapPrefb[DataManager.Instance.mapDatas[roadCount].mapIndex - 1]);
             roads[i].parent = gameStage;
+            roads[i].GetComponent<RoadData>().warningIcon = DataManager.Instance.mapDatas[roadCount].warnigIcon;
             roads[i].localPosition = new Vector3(roads[i].localPosition.x, roads[i].localPosition.y + gapValue * i, roads[i].localPosition.z);
 
             roadCount++;
@@ -119,6 +120,7 @@ public class ScrollManager : MonoBehaviour {
 
     void CreateRoad()
     {
+        int lastRow = roadCount - 1;
         // When the layout runs out it restarts from row 3, so rows 0 to 2 play only once.
         if(roadCount >= DataManager.Instance.mapDatas.Count)
             roadCount = 3;
@@ -129,8 +131,8 @@ public class ScrollManager : MonoBehaviour {
         Debug.Log("roadIndex  :  " + roadIndex + "  icon " + roads[roadIndex].GetComponent<RoadData>().warningIcon);
 
         // Reports the row placed just before this one.
-        scrollTile = DataManager.Instance.mapDatas[roadCount-1].index;
-        scrollName = DataManager.Instance.mapDatas[roadCount-1].fileName;
+        scrollTile = DataManager.Instance.mapDatas[lastRow].index;
+        scrollName = DataManager.Instance.mapDatas[lastRow].fileName;
         if (roadIndex == 0)
         {
             // The new tile sits one gap above the tile before it in the ring.

@@ -237,15 +237,14 @@ public class UIManager : MonoBehaviour
             mile01 = Mathf.Floor(XManager.Scroll.roadDistance * 0.001f);
             mileCount = mile01;
         }
-		// Exact values 5999, 9999 and 13999 match no tier and give 0 mileage.
-		if (5999 < XManager.Scroll.roadDistance && XManager.Scroll.roadDistance < 9999)
+		if (5999 <= XManager.Scroll.roadDistance && XManager.Scroll.roadDistance < 9999)
         {
             mile01 = Mathf.Floor(5.999f);
             mile02 = Mathf.Floor((XManager.Scroll.roadDistance - 5999) * 0.002f);
             mileCount = mile01 + mile02;
         }
 
-		if (9999 < XManager.Scroll.roadDistance && XManager.Scroll.roadDistance < 13999)
+		if (9999 <= XManager.Scroll.roadDistance && XManager.Scroll.roadDistance < 13999)
 		{
             mile01 = Mathf.Floor(5.999f);
             mile02 = Mathf.Floor(8.0f);
@@ -253,7 +252,7 @@ public class UIManager : MonoBehaviour
             mileCount = mile01 + mile02 + mile03;
 		}
 
-        if (13999 < XManager.Scroll.roadDistance)
+        if (13999 <= XManager.Scroll.roadDistance)
         {
             mile01 = Mathf.Floor(5.999f);
             mile02 = Mathf.Floor(8.0f);

@@ -121,13 +121,18 @@ namespace UnityEngine
             return new Vector3(c[0], c[1], c[2]);
         }
 
-        /// <summary>
-        /// Forward along the direction, up as near the world up as it can be.
-        /// </summary>
         public static Quaternion LookRotation(Vector3 forward)
         {
+            return LookRotation(forward, Vector3.up);
+        }
+
+        /// <summary>
+        /// Forward along the direction, up as near the given up as it can be.
+        /// </summary>
+        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        {
             Vector3 f = forward.normalized;
-            Vector3 r = Vector3.Cross(Vector3.up, f);
+            Vector3 r = Vector3.Cross(upwards, f);
             r = r.sqrMagnitude < 1e-12f ? Vector3.right : r.normalized;
             return new Quaternion(r, Vector3.Cross(f, r), f);
         }

@@ -211,9 +211,17 @@ namespace UnityEngine
 
         public void LookAt(Vector3 worldPosition)
         {
+            LookAt(worldPosition, Vector3.up);
+        }
+
+        /// <summary>
+        /// Nothing turns while the target is here or the up is zero.
+        /// </summary>
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
             Vector3 forward = worldPosition - position;
-            if (forward.sqrMagnitude > 0f)
-                rotation = Quaternion.LookRotation(forward);
+            if (forward.sqrMagnitude > 0f && worldUp.sqrMagnitude > 0f)
+                rotation = Quaternion.LookRotation(forward, worldUp);
         }
     }
 

@@ -8,10 +8,10 @@ using Xunit;
 public class GameRuleTests
 {
 	[Fact]
-	public void MileageIsTieredByDistanceAndExactTierEdgesGiveNone()
+	public void MileageIsTieredByDistanceFromEachTierEdge()
 	{
 		GameScene scene = Play.Started();
-		(float distance, string mileage)[] runs = { (3500f, "3"), (5999f, "0"), (8000f, "9"), (12000f, "19"), (15000f, "29") };
+		(float distance, string mileage)[] runs = { (3500f, "3"), (5999f, "5"), (8000f, "9"), (12000f, "19"), (15000f, "29") };
 		foreach (var run in runs)
 		{
 			scene.scroll.roadDistance = run.distance;
@@ -19,7 +19,7 @@ public class GameRuleTests
 			Assert.Equal(run.mileage, scene.ui.mileage.text);
 			scene.game.GameRestart();
 		}
-		Assert.Equal(60, scene.state.curMileage);
+		Assert.Equal(65, scene.state.curMileage);
 	}
 
 	[Fact]
@@ -110,7 +110,7 @@ public class GameRuleTests
 				placed.Add(tile + (scene.scroll.warningIcon.activeSelf ? "!" : ""));
 			}
 		}
-		Assert.Equal(new[] { "0", "2", "3!", "4", "5", "6!", "7", "8", "2" }, placed);
+		Assert.Equal(new[] { "0", "2", "3!", "4", "5", "6!", "7", "8", "9" }, placed);
 	}
 
 	[Fact]

@@ -45,6 +45,9 @@ public class PartsTests
 		PartsScene scene = Parts(false, "mouse 600 450 60");
 		Assert.Equal(new Vector3(10f / 3f, 2.5f, 0f), Mover(scene, "clicker").position);
 		Assert.Equal(new Vector3(10f / 3f, 0f, 0f), Mover(scene, "axis clicker").position);
+		Transform clicker = Mover(scene, "clicker");
+		Assert.Equal(Vector3.forward, Facing(clicker));
+		Assert.Equal(new Vector3(10f / 3f + 2f, 2.5f, 0f).normalized, clicker.rotation * Vector3.up);
 	}
 
 	[Fact]
@@ -112,8 +115,12 @@ public class PartsTests
 
 		scene = Parts(true);
 		Transform clicker3D = Mover(scene, "axis clicker");
+		clicker3D.position = new Vector3(2f, 0f, 1f);
 		clicker3D.GetComponent<Click2Move3Ds>().moveType = Click2Move3Ds.MOVE_TYPE.X_MOVE;
 		scene.Command("mouse 600 450 60");
+		Assert.Equal(new Vector3(10f / 3f, 0f, 1f), clicker3D.position);
+		clicker3D.GetComponent<Click2Move3Ds>().moveType = Click2Move3Ds.MOVE_TYPE.Y_MOVE;
+		scene.Command("mouse 400 300 60");
 		Assert.Equal(new Vector3(10f / 3f, 0f, 0f), clicker3D.position);
 	}
 
