@@ -39,8 +39,9 @@ public class DataManager : MonoBehaviour {
 		List<T> rows = new List<T> ();
 		string[] lines = Resources.Load<TextAsset> (fileName).text.Split ('\n');
 		for (int i = 1; i < lines.Length; i++) {
-			if (lines [i].Trim ().Length > 0) {
-				rows.Add (row (lines [i].Trim ().Split (',')));
+			string line = lines [i].Trim ();
+			if (line.Length > 0) {
+				rows.Add (row (line.Split (',')));
 			}
 		}
 		return rows;
