@@ -7,7 +7,7 @@ using Xunit;
 public class GameJobTests
 {
 	[Fact]
-	public void J1_LaunchShowsTheTitleWithSavedProgress()
+	public void LaunchShowsTheTitleWithSavedProgress()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("CarIndex", 2);
@@ -25,7 +25,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J2_SoundOnOffIsKeptAcrossLaunches()
+	public void SoundOnOffIsKeptAcrossLaunches()
 	{
 		GameScene scene = Play.Launch().Run("click sound");
 		Assert.True(AudioListener.pause);
@@ -39,7 +39,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J3_PickerOpensOnTheCurrentCarAndSnapsToTheSwipedOne()
+	public void PickerOpensOnTheCurrentCarAndSnapsToTheSwipedOne()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("CarIndex", 3);
@@ -66,7 +66,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J4_BuyingACarPaysItsPriceInMileage()
+	public void BuyingACarPaysItsPriceInMileage()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("MyMileage", 50);
@@ -84,7 +84,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J5_PickingAnOwnedCarGoesBackToTheTitleWithIt()
+	public void PickingAnOwnedCarGoesBackToTheTitleWithIt()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("GetCar6", 1);
@@ -96,7 +96,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J6_StartBeginsARunWithTheCurrentCarTrafficAndRoad()
+	public void StartBeginsARunWithTheCurrentCarTrafficAndRoad()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("CarIndex", 5);
@@ -117,7 +117,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J7_RoadScrollsAndDistanceCounts()
+	public void RoadScrollsAndDistanceCounts()
 	{
 		GameScene scene = Play.Started().Run("frames 120", "key escape", "frames 1");
 		float distance = scene.scroll.roadDistance;
@@ -132,7 +132,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J8_DraggingSteersAndLightsTheArrow()
+	public void DraggingSteersAndLightsTheArrow()
 	{
 		GameScene scene = Play.Started().Run("drag 100 200");
 		Assert.Equal(0.8f, scene.input.rImg.color.a);
@@ -150,7 +150,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J9_SpeedReachesTheJumpGateAndAJumpClearsCars()
+	public void SpeedReachesTheJumpGateAndAJumpClearsCars()
 	{
 		GameScene scene = Play.Started().Run("click jump");
 		Assert.False(scene.player.jumped);
@@ -170,7 +170,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J10_TrafficFallsRespawnsAndFollowsTheRoadAfterAWall()
+	public void TrafficFallsRespawnsAndFollowsTheRoadAfterAWall()
 	{
 		GameScene scene = Play.Launch().Run("click start");
 		Transform car = scene.enemies.enemyCar[1];
@@ -194,7 +194,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J11_ASpecialCarWaveComesPast7000M()
+	public void ASpecialCarWaveComesPast7000M()
 	{
 		GameScene scene = Play.Started();
 		scene.scroll.roadDistance = 6990f;
@@ -208,7 +208,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J12_ACrashEndsTheRunWithThePopupMileageAndRecord()
+	public void ACrashEndsTheRunWithThePopupMileageAndRecord()
 	{
 		GameScene scene = Play.Started();
 		scene.scroll.roadDistance = 3500f;
@@ -229,7 +229,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J13_ContinueAfterTheRewardedAdResumesTheSameRunOnce()
+	public void ContinueAfterTheRewardedAdResumesTheSameRunOnce()
 	{
 		GameScene scene = Play.Started().Run("frames 120");
 		scene.Crash();
@@ -246,7 +246,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J13_NoContinueButtonWithoutARewardedAd()
+	public void NoContinueButtonWithoutARewardedAd()
 	{
 		GameScene scene = Play.Started();
 		UnityEngine.Advertisements.Advertisement.ready = false;
@@ -256,7 +256,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J14_RestartBeginsANewRun()
+	public void RestartBeginsANewRun()
 	{
 		GameScene scene = Play.Started().Run("frames 120").Crash().Run("click restart", "frames 1");
 		Assert.Equal(GAME_STAE.GAME, scene.game.curGameStae);
@@ -267,7 +267,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J15_HomeGoesBackToTheTitle()
+	public void HomeGoesBackToTheTitle()
 	{
 		GameScene scene = Play.Started().Crash().Run("click home");
 		Assert.Equal(GAME_STAE.TITLE, scene.game.curGameStae);
@@ -278,7 +278,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J16_BackKeyOpensTheExitPopupAndYesSavesAndLeaves()
+	public void BackKeyOpensTheExitPopupAndYesSavesAndLeaves()
 	{
 		GameScene scene = Play.Started().Run("key escape");
 		Assert.True(scene.exitPopup.activeSelf);
@@ -295,7 +295,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J17_RateGivesMileageAndFacebookOpensItsLink()
+	public void RateGivesMileageAndFacebookOpensItsLink()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("ShowRateOk", 1);
@@ -311,7 +311,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void J18_ProgressIsKeptAcrossLaunches()
+	public void ProgressIsKeptAcrossLaunches()
 	{
 		GameScene scene = Play.Launch();
 		scene.state.curMileage = 40;

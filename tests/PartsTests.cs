@@ -27,7 +27,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J19_ArrowKeysMoveOnXZAndTurnTheWayOfTheMove()
+	public void ArrowKeysMoveOnXZAndTurnTheWayOfTheMove()
 	{
 		PartsScene scene = Parts(true, "hold up 60");
 		Transform mover = Mover(scene, "arrow mover");
@@ -40,7 +40,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J20_HoldingTheMouseMovesThe2DClickersInXY()
+	public void HoldingTheMouseMovesThe2DClickersInXY()
 	{
 		PartsScene scene = Parts(false, "mouse 600 450 60");
 		Assert.Equal(new Vector3(10f / 3f, 2.5f, 0f), Mover(scene, "clicker").position);
@@ -51,7 +51,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J21_ClickingTheGroundMovesThe3DClickersThere()
+	public void ClickingTheGroundMovesThe3DClickersThere()
 	{
 		PartsScene scene = Parts(true, "mouse 600 450 60");
 		Assert.Equal(new Vector3(10f / 3f, 0f, 2.5f), Mover(scene, "clicker").position);
@@ -60,7 +60,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J22_AutoMoversBounceWithinTheirRangeOnTheirAxes()
+	public void AutoMoversBounceWithinTheirRangeOnTheirAxes()
 	{
 		PartsScene scene = Parts(false);
 		Transform auto = Mover(scene, "auto X");
@@ -77,7 +77,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J23_Input2LogsTheDragAndExitBoardQuitsOnBack()
+	public void Input2LogsTheDragAndExitBoardQuitsOnBack()
 	{
 		PartsScene scene = Parts(false);
 		Assert.Contains("[log] LEFT", Play.Printed(() => scene.Command("drag 100 50")));
