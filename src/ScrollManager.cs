@@ -97,7 +97,7 @@ public class ScrollManager : MonoBehaviour {
         for (int i = 0; i < 3; i++)
         {
             // Loads the first three rows of mapDatas; mapIndex is 1-based, hence the minus one.
-            roads[i] = (Transform)Instantiate(DataManager.Instance.mapManager.mapPrefb[DataManager.Instance.mapDatas[roadCount].mapIndex - 1]);
+            roads[i] = Instantiate(DataManager.Instance.mapManager.mapPrefb[DataManager.Instance.mapDatas[roadCount].mapIndex - 1]);
             roads[i].parent = gameStage;
             roads[i].GetComponent<RoadData>().warningIcon = DataManager.Instance.mapDatas[roadCount].warnigIcon;
             roads[i].localPosition = new Vector3(roads[i].localPosition.x, roads[i].localPosition.y + gapValue * i, roads[i].localPosition.z);
@@ -125,7 +125,7 @@ public class ScrollManager : MonoBehaviour {
         if(roadCount >= DataManager.Instance.mapDatas.Count)
             roadCount = 3;
 
-        roads[roadIndex] = (Transform)Instantiate(DataManager.Instance.mapManager.mapPrefb[DataManager.Instance.mapDatas[roadCount].mapIndex - 1]);
+        roads[roadIndex] = Instantiate(DataManager.Instance.mapManager.mapPrefb[DataManager.Instance.mapDatas[roadCount].mapIndex - 1]);
         roads[roadIndex].parent = gameStage;
         roads[roadIndex].GetComponent<RoadData>().warningIcon = DataManager.Instance.mapDatas[roadCount].warnigIcon;
         Debug.Log("roadIndex  :  " + roadIndex + "  icon " + roads[roadIndex].GetComponent<RoadData>().warningIcon);
