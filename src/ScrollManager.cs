@@ -68,17 +68,17 @@ public class ScrollManager : MonoBehaviour {
     void ChekcWarningIcon()
     {
         // Checks the tile before the current one in ring order, which is the newest tile on top.
-        if(roads[RoadIndexM2(roadIndex)].GetComponent<RoadData>().warningIcon)
+        if(roads[PreviousRoadIndex(roadIndex)].GetComponent<RoadData>().warningIcon)
         {
             warningIcon.SetActive(true);
-            roads[RoadIndexM2(roadIndex)].GetComponent<RoadData>().warningIcon = false;
+            roads[PreviousRoadIndex(roadIndex)].GetComponent<RoadData>().warningIcon = false;
         }
     }
 
     /// <summary>
     /// Steps back one in the ring of three: 0 becomes 2.
     /// </summary>
-    int RoadIndexM2(int index)
+    int PreviousRoadIndex(int index)
     {
         if (index == 0)
             return 2;

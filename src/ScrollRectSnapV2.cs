@@ -50,14 +50,14 @@ public class ScrollRectSnapV2 : MonoBehaviour
 
     public void setUpData()
     {
-        StartCoroutine(SetupDDProcess());
+        StartCoroutine(SetUpDataProcess());
     }
 
     /// <summary>
     /// Walks every owned-car flag one per frame, so a car's button turns opaque and clickable only
     /// after its frame comes up; bttn must be at least as long as getCar.
     /// </summary>
-    IEnumerator SetupDDProcess()
+    IEnumerator SetUpDataProcess()
     {
         for (int i = 0; i < XManager.State.getCar.Length; i++)
         {
