@@ -69,8 +69,8 @@ public class AutoMoveObject : MonoBehaviour
     [SerializeField, Range(1f, 30f)]
     private float moveSpeed = 10;
 
-    // Orgin position
-    private Vector3 orginPosition;
+    // Origin position
+    private Vector3 originPosition;
 
     // Target position
     private Vector3 targetPosition;
@@ -109,14 +109,14 @@ public class AutoMoveObject : MonoBehaviour
     // Adavce functions
     private void Awake()
     {
-        // Save orignal position of this transform object 
-        orginPosition = this.transform.position;
+        // Save original position of this transform object 
+        originPosition = this.transform.position;
     }
 
     // Use this for initialization
     private void Start()
     {
-        // This runs in Start, after Awake has stored orginPosition, so axes that are not moving
+        // This runs in Start, after Awake has stored originPosition, so axes that are not moving
         // can be pinned to the starting value.
         Init_Move();
     }
@@ -176,7 +176,7 @@ public class AutoMoveObject : MonoBehaviour
             this.moveSpeed = UnityEngine.Random.Range(0.1f, moveSpeed);
         }
 
-        // The limits are centred on world zero, not on orginPosition. With MaxRangeX 3.2 the
+        // The limits are centred on world zero, not on originPosition. With MaxRangeX 3.2 the
         // object runs between x = -3.2 and 3.2 wherever it was placed.
         if (this.moveType == AutoMoveObject.MOVE_TYPE.X_MOVE)
         {
@@ -184,7 +184,7 @@ public class AutoMoveObject : MonoBehaviour
             if (this.randomPostion == true)
             {
                 // Random start position
-                this.transform.position = new Vector3(UnityEngine.Random.Range(-MaxRangeX, MaxRangeX), this.transform.position.y, orginPosition.z);
+                this.transform.position = new Vector3(UnityEngine.Random.Range(-MaxRangeX, MaxRangeX), this.transform.position.y, originPosition.z);
             }
 
             // The int overload of Random.Range leaves out its max, so it returns -1 or 0 and each
@@ -206,7 +206,7 @@ public class AutoMoveObject : MonoBehaviour
             dirConstX = (int)(moveDirectionX);
 
             // Target position x
-            this.targetPosition = new Vector3((MaxRangeX + 0.1f) * dirConstX, orginPosition.y, orginPosition.z);
+            this.targetPosition = new Vector3((MaxRangeX + 0.1f) * dirConstX, originPosition.y, originPosition.z);
         }
         else if (this.moveType == AutoMoveObject.MOVE_TYPE.Y_MOVE)
         {
@@ -214,7 +214,7 @@ public class AutoMoveObject : MonoBehaviour
             if (this.randomPostion == true)
             {
                 // Random start position
-                this.transform.position = new Vector3(this.transform.position.x, UnityEngine.Random.Range(-MaxRangeY, MaxRangeY), orginPosition.z);
+                this.transform.position = new Vector3(this.transform.position.x, UnityEngine.Random.Range(-MaxRangeY, MaxRangeY), originPosition.z);
             }
 
             // Random.Range(-1, 1) returns -1 or 0, so DOWN and UP are equally likely.
@@ -235,7 +235,7 @@ public class AutoMoveObject : MonoBehaviour
             dirConstY = (int)(moveDirectionY);
 
             // Target position Y
-            this.targetPosition = new Vector3(orginPosition.x, (MaxRangeY + 0.1f) * dirConstY, orginPosition.z);
+            this.targetPosition = new Vector3(originPosition.x, (MaxRangeY + 0.1f) * dirConstY, originPosition.z);
         }
         else if (this.moveType == AutoMoveObject.MOVE_TYPE.Z_MOVE)
         {
@@ -243,7 +243,7 @@ public class AutoMoveObject : MonoBehaviour
             if (this.randomPostion == true)
             {
                 // Random start position
-                this.transform.position = new Vector3(this.transform.position.x, orginPosition.y, UnityEngine.Random.Range(-MaxRangeZ, MaxRangeZ));
+                this.transform.position = new Vector3(this.transform.position.x, originPosition.y, UnityEngine.Random.Range(-MaxRangeZ, MaxRangeZ));
             }
 
             // A result of -1 picks BOTTOM and 0 picks TOP, one chance in two each.
@@ -264,7 +264,7 @@ public class AutoMoveObject : MonoBehaviour
             dirConstZ = (int)(moveDirectionZ);
 
             // Target position Z
-            this.targetPosition = new Vector3(orginPosition.x, orginPosition.y, (MaxRangeZ + 0.1f) * dirConstZ);
+            this.targetPosition = new Vector3(originPosition.x, originPosition.y, (MaxRangeZ + 0.1f) * dirConstZ);
         }
         else if (this.moveType == AutoMoveObject.MOVE_TYPE.XY_MOVE)
         {
@@ -272,7 +272,7 @@ public class AutoMoveObject : MonoBehaviour
             if (this.randomPostion == true)
             {
                 // Random start position
-                this.transform.position = new Vector3(UnityEngine.Random.Range(-MaxRangeX, MaxRangeX), UnityEngine.Random.Range(-MaxRangeY, MaxRangeY), orginPosition.z);
+                this.transform.position = new Vector3(UnityEngine.Random.Range(-MaxRangeX, MaxRangeX), UnityEngine.Random.Range(-MaxRangeY, MaxRangeY), originPosition.z);
             }
 
             // The X and Y signs are drawn separately, so the first leg can start toward any of the
@@ -304,7 +304,7 @@ public class AutoMoveObject : MonoBehaviour
             dirConstY = (int)(moveDirectionY);
 
             // Target position X - Y
-            this.targetPosition = new Vector3((MaxRangeX + 0.1f) * dirConstX, (MaxRangeY + 0.1f) * dirConstY, orginPosition.z);
+            this.targetPosition = new Vector3((MaxRangeX + 0.1f) * dirConstX, (MaxRangeY + 0.1f) * dirConstY, originPosition.z);
         }
         else if (this.moveType == AutoMoveObject.MOVE_TYPE.XZ_MOVE)
         {
@@ -312,7 +312,7 @@ public class AutoMoveObject : MonoBehaviour
             if (this.randomPostion == true)
             {
                 // Random start position
-                this.transform.position = new Vector3(UnityEngine.Random.Range(-MaxRangeX, MaxRangeX), orginPosition.y, UnityEngine.Random.Range(-MaxRangeZ, MaxRangeZ));
+                this.transform.position = new Vector3(UnityEngine.Random.Range(-MaxRangeX, MaxRangeX), originPosition.y, UnityEngine.Random.Range(-MaxRangeZ, MaxRangeZ));
             }
 
             // The mapping here is the reverse of the Z_MOVE branch, but each sign still has one
@@ -344,7 +344,7 @@ public class AutoMoveObject : MonoBehaviour
             dirConstZ = (int)(moveDirectionZ);
 
             // Target position X - Z
-            this.targetPosition = new Vector3((MaxRangeX + 0.1f) * dirConstX, orginPosition.y, (MaxRangeZ + 0.1f) * dirConstZ);
+            this.targetPosition = new Vector3((MaxRangeX + 0.1f) * dirConstX, originPosition.y, (MaxRangeZ + 0.1f) * dirConstZ);
         }
         else if (this.moveType == AutoMoveObject.MOVE_TYPE.YZ_MOVE)
         {
@@ -352,7 +352,7 @@ public class AutoMoveObject : MonoBehaviour
             if (this.randomPostion == true)
             {
                 // Random start position
-                this.transform.position = new Vector3(orginPosition.x, UnityEngine.Random.Range(-MaxRangeY, MaxRangeY), UnityEngine.Random.Range(-MaxRangeZ, MaxRangeZ));
+                this.transform.position = new Vector3(originPosition.x, UnityEngine.Random.Range(-MaxRangeY, MaxRangeY), UnityEngine.Random.Range(-MaxRangeZ, MaxRangeZ));
             }
 
             // The draws are independent, so any mix of Y and Z signs can come out.
@@ -383,7 +383,7 @@ public class AutoMoveObject : MonoBehaviour
             dirConstZ = (int)(moveDirectionZ);
 
             // Target position Y - Z
-            this.targetPosition = new Vector3(orginPosition.x, (MaxRangeY + 0.1f) * dirConstY, (MaxRangeZ + 0.1f) * dirConstZ);
+            this.targetPosition = new Vector3(originPosition.x, (MaxRangeY + 0.1f) * dirConstY, (MaxRangeZ + 0.1f) * dirConstZ);
         }
     }
 
@@ -407,7 +407,7 @@ public class AutoMoveObject : MonoBehaviour
             // This snaps back onto the limit, because the step that crossed it may have gone up to
             // 0.1 past it.
             this.transform.position = new Vector3((int)(moveDirectionX) * MaxRangeX,
-                this.transform.position.y, orginPosition.z);
+                this.transform.position.y, originPosition.z);
 
             // The direction must change before the target is rebuilt, because the new target takes
             // its sign from moveDirectionX.
@@ -415,7 +415,7 @@ public class AutoMoveObject : MonoBehaviour
 
             // Reset target postion x
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                this.targetPosition.y, orginPosition.z);
+                this.targetPosition.y, originPosition.z);
         }
         // MaxRange X to left position
         if ((-this.MaxRangeX) > this.transform.position.x && this.moveDirectionX == MOVE_DIRECTION_X.LEFT)
@@ -424,13 +424,13 @@ public class AutoMoveObject : MonoBehaviour
             // the object heads back inside and cannot trigger the opposite branch in the same
             // frame.
             this.transform.position = new Vector3((int)(moveDirectionX) * MaxRangeX,
-                this.transform.position.y, orginPosition.z);
+                this.transform.position.y, originPosition.z);
 
             this.moveDirectionX = MOVE_DIRECTION_X.RIGHT;
 
             // Reset target postion x
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                this.targetPosition.y, orginPosition.z);
+                this.targetPosition.y, originPosition.z);
         }
     }
 
@@ -444,26 +444,26 @@ public class AutoMoveObject : MonoBehaviour
         {
             // This clamps y to +MaxRangeY before turning back down.
             this.transform.position = new Vector3(this.transform.position.x,
-                (int)(moveDirectionY) * MaxRangeY, orginPosition.z);
+                (int)(moveDirectionY) * MaxRangeY, originPosition.z);
 
             this.moveDirectionY = MOVE_DIRECTION_Y.DOWN;
 
             // Reset target postion y
             this.targetPosition = new Vector3(this.targetPosition.x,
-                (MaxRangeY + 0.1f) * (int)(moveDirectionY), orginPosition.z);
+                (MaxRangeY + 0.1f) * (int)(moveDirectionY), originPosition.z);
         }
         // MaxRangeY to DOWN
         if ((-this.MaxRangeY) > this.transform.position.y && moveDirectionY == MOVE_DIRECTION_Y.DOWN)
         {
             // The sign is still DOWN here, so the product gives -MaxRangeY, the lower limit.
             this.transform.position = new Vector3(this.transform.position.x,
-                (int)(moveDirectionY) * MaxRangeY, orginPosition.z);
+                (int)(moveDirectionY) * MaxRangeY, originPosition.z);
 
             this.moveDirectionY = MOVE_DIRECTION_Y.UP;
 
             // Reset target postion y
             this.targetPosition = new Vector3(this.targetPosition.x,
-                (MaxRangeY + 0.1f) * (int)(moveDirectionY), orginPosition.z);
+                (MaxRangeY + 0.1f) * (int)(moveDirectionY), originPosition.z);
         }
     }
 
@@ -477,26 +477,26 @@ public class AutoMoveObject : MonoBehaviour
         {
             // This clamps z to the +Z limit before the turn. Y is pinned to its starting value.
             this.transform.position = new Vector3(this.transform.position.x,
-                orginPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
+                originPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
 
             this.moveDirectionZ = MOVE_DIRECTION_Z.BOTTOM;
 
             // Reset target postion z
             this.targetPosition = new Vector3(this.transform.position.x,
-                orginPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
+                originPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
         // MaxRangeZ to BOTTOM
         if ((-this.MaxRangeZ) > this.transform.position.z && moveDirectionZ == MOVE_DIRECTION_Z.BOTTOM)
         {
             // (int)BOTTOM is -1, so z becomes -MaxRangeZ.
             this.transform.position = new Vector3(this.transform.position.x,
-                orginPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
+                originPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
 
             this.moveDirectionZ = MOVE_DIRECTION_Z.TOP;
 
             // Reset target postion z
             this.targetPosition = new Vector3(this.targetPosition.x,
-                orginPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
+                originPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
     }
 
@@ -511,26 +511,26 @@ public class AutoMoveObject : MonoBehaviour
             // Each axis is tested on its own. A corner hit can turn both X and Y in the same
             // frame, and the second rebuild uses the already changed X sign.
             this.transform.position = new Vector3((int)(moveDirectionX) * MaxRangeX,
-                this.transform.position.y, orginPosition.z);
+                this.transform.position.y, originPosition.z);
 
             this.moveDirectionX = MOVE_DIRECTION_X.LEFT;
 
             // Reset target postion x, y
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                (MaxRangeY + 0.1f) * (int)(moveDirectionY), orginPosition.z);
+                (MaxRangeY + 0.1f) * (int)(moveDirectionY), originPosition.z);
         }
         //  MaxRangeY to UP
         if (MaxRangeY < this.transform.position.y && moveDirectionY == MOVE_DIRECTION_Y.UP)
         {
             // X keeps its current value and only y is clamped to the top limit.
             this.transform.position = new Vector3(this.transform.position.x,
-                (int)(moveDirectionY) * MaxRangeY, orginPosition.z);
+                (int)(moveDirectionY) * MaxRangeY, originPosition.z);
 
             this.moveDirectionY = MOVE_DIRECTION_Y.DOWN;
 
             // Reset target postion x, y
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                (MaxRangeY + 0.1f) * (int)(moveDirectionY), orginPosition.z);
+                (MaxRangeY + 0.1f) * (int)(moveDirectionY), originPosition.z);
         }
         // MaxRange X to left position
         if ((-this.MaxRangeX) > this.transform.position.x && this.moveDirectionX == MOVE_DIRECTION_X.LEFT)
@@ -538,26 +538,26 @@ public class AutoMoveObject : MonoBehaviour
             // The whole target is rebuilt from both current signs, so the other axis keeps its
             // heading.
             this.transform.position = new Vector3((int)(moveDirectionX) * MaxRangeX,
-                this.transform.position.y, orginPosition.z);
+                this.transform.position.y, originPosition.z);
 
             this.moveDirectionX = MOVE_DIRECTION_X.RIGHT;
 
             // Reset target postion x, y
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                (MaxRangeY + 0.1f) * (int)(moveDirectionY), orginPosition.z);
+                (MaxRangeY + 0.1f) * (int)(moveDirectionY), originPosition.z);
         }
         //  MaxRangeY to DOWN
         if ((-this.MaxRangeY) > this.transform.position.y && moveDirectionY == MOVE_DIRECTION_Y.DOWN)
         {
             // Y snaps to -MaxRangeY, then the sign changes to UP.
             this.transform.position = new Vector3(this.transform.position.x,
-                (int)(moveDirectionY) * MaxRangeY, orginPosition.z);
+                (int)(moveDirectionY) * MaxRangeY, originPosition.z);
 
             this.moveDirectionY = MOVE_DIRECTION_Y.UP;
 
             // Reset target postion x, y
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                (MaxRangeY + 0.1f) * (int)(moveDirectionY), orginPosition.z);
+                (MaxRangeY + 0.1f) * (int)(moveDirectionY), originPosition.z);
         }
 
     }
@@ -570,54 +570,54 @@ public class AutoMoveObject : MonoBehaviour
         // MaxRange X to right position
         if (this.MaxRangeX < this.transform.position.x && moveDirectionX == MOVE_DIRECTION_X.RIGHT)
         {
-            // Y is held at orginPosition.y, so the movement stays in the X-Z plane.
+            // Y is held at originPosition.y, so the movement stays in the X-Z plane.
             this.transform.position = new Vector3((int)(moveDirectionX) * MaxRangeX,
-                orginPosition.y, this.transform.position.z);
+                originPosition.y, this.transform.position.z);
 
             this.moveDirectionX = MOVE_DIRECTION_X.LEFT;
 
             // Reset target postion x, z
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                orginPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
+                originPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
         //  MaxRangeZ to TOP
         if (MaxRangeZ < this.transform.position.z && moveDirectionZ == MOVE_DIRECTION_Z.TOP)
         {
             // This clamps to +MaxRangeZ while keeping the current x.
             this.transform.position = new Vector3(this.transform.position.x,
-                orginPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
+                originPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
 
             this.moveDirectionZ = MOVE_DIRECTION_Z.BOTTOM;
 
             // Reset target postion x, z
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                orginPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
+                originPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
         // MaxRange X to left position
         if ((-this.MaxRangeX) > this.transform.position.x && this.moveDirectionX == MOVE_DIRECTION_X.LEFT)
         {
             // This snaps to -MaxRangeX before turning right.
             this.transform.position = new Vector3((int)(moveDirectionX) * MaxRangeX,
-                orginPosition.y, this.transform.position.z);
+                originPosition.y, this.transform.position.z);
 
             this.moveDirectionX = MOVE_DIRECTION_X.RIGHT;
 
             // Reset target postion x, z
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                orginPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
+                originPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
         // MaxRangeZ to BOTTOM
         if ((-this.MaxRangeZ) > this.transform.position.z && moveDirectionZ == MOVE_DIRECTION_Z.BOTTOM)
         {
             // This snaps to -MaxRangeZ before turning toward TOP.
             this.transform.position = new Vector3(this.transform.position.x,
-                orginPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
+                originPosition.y, (int)(moveDirectionZ) * MaxRangeZ);
 
             this.moveDirectionZ = MOVE_DIRECTION_Z.TOP;
 
             // Reset target postion x, z
             this.targetPosition = new Vector3((MaxRangeX + 0.1f) * (int)(moveDirectionX),
-                orginPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
+                originPosition.y, (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
 
     }
@@ -630,53 +630,53 @@ public class AutoMoveObject : MonoBehaviour
         //  MaxRangeY to UP
         if (MaxRangeY < this.transform.position.y && moveDirectionY == MOVE_DIRECTION_Y.UP)
         {
-            // X is held at orginPosition.x, so the movement stays in the Y-Z plane.
-            this.transform.position = new Vector3(orginPosition.x,
+            // X is held at originPosition.x, so the movement stays in the Y-Z plane.
+            this.transform.position = new Vector3(originPosition.x,
                 (int)(moveDirectionY) * MaxRangeY, this.transform.position.z);
 
             this.moveDirectionY = MOVE_DIRECTION_Y.DOWN;
 
             // Reset target postion y, z
-            this.targetPosition = new Vector3(orginPosition.x,
+            this.targetPosition = new Vector3(originPosition.x,
                 (MaxRangeY + 0.1f) * (int)(moveDirectionY), (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
         //  MaxRangeZ to TOP
         if (MaxRangeZ < this.transform.position.z && moveDirectionZ == MOVE_DIRECTION_Z.TOP)
         {
             // This clamps z to the upper limit while keeping y.
-            this.transform.position = new Vector3(orginPosition.x,
+            this.transform.position = new Vector3(originPosition.x,
                 this.transform.position.y, (int)(moveDirectionZ) * MaxRangeZ);
 
             this.moveDirectionZ = MOVE_DIRECTION_Z.BOTTOM;
 
             // Reset target postion y, z
-            this.targetPosition = new Vector3(orginPosition.x,
+            this.targetPosition = new Vector3(originPosition.x,
                 (MaxRangeY + 0.1f) * (int)(moveDirectionY), (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
         // MaxRangeY to DOWN
         if ((-this.MaxRangeY) > this.transform.position.y && moveDirectionY == MOVE_DIRECTION_Y.DOWN)
         {
             // This snaps to -MaxRangeY before turning up.
-            this.transform.position = new Vector3(orginPosition.x,
+            this.transform.position = new Vector3(originPosition.x,
                 (int)(moveDirectionY) * MaxRangeY, this.transform.position.z);
 
             this.moveDirectionY = MOVE_DIRECTION_Y.UP;
 
             // Reset target postion y, z
-            this.targetPosition = new Vector3(orginPosition.x,
+            this.targetPosition = new Vector3(originPosition.x,
                 (MaxRangeY + 0.1f) * (int)(moveDirectionY), (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
         // MaxRangeZ to BOTTOM
         if ((-this.MaxRangeZ) > this.transform.position.z && moveDirectionZ == MOVE_DIRECTION_Z.BOTTOM)
         {
             // This snaps to -MaxRangeZ before turning toward TOP.
-            this.transform.position = new Vector3(orginPosition.x,
+            this.transform.position = new Vector3(originPosition.x,
                 this.transform.position.y, (int)(moveDirectionZ) * MaxRangeZ);
 
             this.moveDirectionZ = MOVE_DIRECTION_Z.TOP;
 
             // Reset target postion y, z
-            this.targetPosition = new Vector3(orginPosition.x,
+            this.targetPosition = new Vector3(originPosition.x,
                 (MaxRangeY + 0.1f) * (int)(moveDirectionY), (MaxRangeZ + 0.1f) * (int)(moveDirectionZ));
         }
     }

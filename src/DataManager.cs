@@ -21,7 +21,7 @@ public class DataManager : MonoBehaviour {
 		Instance = this;
 
 		mapDatas = ReadRows ("MapData", c => new MapData {
-			index = int.Parse (c [0]), fileName = c [1], mapIndex = int.Parse (c [2]), spawn = c [3] == "1", warnigIcon = c [4] == "1"
+			index = int.Parse (c [0]), fileName = c [1], mapIndex = int.Parse (c [2]), spawn = c [3] == "1", warningIcon = c [4] == "1"
 		});
 		EnemyCarDatas = ReadRows ("EnemyCarData", c => new EnemyCarData {
 			index = int.Parse (c [0]), carName = c [1], speed = F (c [2]), weight = F (c [3]), scaleX = F (c [4]), scaleY = F (c [5]),

@@ -26,12 +26,12 @@ public class EnemyAmbulanceCar : MonoBehaviour {
 	public bool deadOk = true;
 	public bool upDir = false;
 
-	private CarCrash carCarsh;
+	private CarCrash carCrash;
 	public AudioSource audioSource;
 
 	// Use this for initialization
 	void Awake () {
-		carCarsh = GetComponent<CarCrash> ();
+		carCrash = GetComponent<CarCrash> ();
 	}
 	void Start () {
 
@@ -55,14 +55,14 @@ public class EnemyAmbulanceCar : MonoBehaviour {
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
 			wallCrash = false;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 		if (this.transform.localPosition.y > 13f)
 		{
 			audioSource.Stop ();
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 
 		// Runs every frame, pausing the siren while the game is over and resuming it otherwise.

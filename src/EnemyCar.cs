@@ -24,7 +24,7 @@ public class EnemyCar : MonoBehaviour {
 	public float weight = 10f;
 	public BoxCollider2D curBox;
 
-	private CarCrash carCarsh;
+	private CarCrash carCrash;
 	private int rndCube;
 	private float targetX;
 	public float traceY = -5f;
@@ -34,7 +34,7 @@ public class EnemyCar : MonoBehaviour {
 
     // Use this for initialization
     void Awake () {
-		carCarsh = GetComponent<CarCrash> ();
+		carCrash = GetComponent<CarCrash> ();
 	}
 	void Start () {
        
@@ -78,7 +78,7 @@ public class EnemyCar : MonoBehaviour {
             Spawn(); //리스폰 
             wallCrash = false;
             // Clears the crash flag so the respawned car can be hit again.
-            carCarsh.crashCheck = false;
+            carCrash.crashCheck = false;
         }
 
 	}

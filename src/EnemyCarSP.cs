@@ -32,12 +32,12 @@ public class EnemyCarSP : MonoBehaviour {
 
 	public bool truck;
 
-	private CarCrash carCarsh;
+	private CarCrash carCrash;
 	Vector3 targetPosition;
 
 	// Use this for initialization
 	void Awake () {
-		carCarsh = GetComponent<CarCrash> ();
+		carCrash = GetComponent<CarCrash> ();
 	}
 	void Start () {
 
@@ -69,13 +69,13 @@ public class EnemyCarSP : MonoBehaviour {
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
 			wallCrash = false;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 		if (this.transform.localPosition.y > 13f)
 		{
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 			
 

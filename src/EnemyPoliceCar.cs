@@ -30,13 +30,13 @@ public class EnemyPoliceCar : MonoBehaviour {
 	public bool trace;
 	public bool deadOk = true;
 
-	private CarCrash carCarsh;
+	private CarCrash carCrash;
 	Vector3 targetPosition;
 	public AudioSource audioSource;
 
 	// Use this for initialization
 	void Awake () {
-		carCarsh = GetComponent<CarCrash> ();
+		carCrash = GetComponent<CarCrash> ();
 	}
 	void Start () {
 
@@ -69,13 +69,13 @@ public class EnemyPoliceCar : MonoBehaviour {
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
 			wallCrash = false;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 		if (this.transform.localPosition.y > 13f)
 		{
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 
 		// Pauses the siren while the game is over and resumes it otherwise, every frame.

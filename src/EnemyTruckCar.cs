@@ -27,12 +27,12 @@ public class EnemyTruckCar : MonoBehaviour {
 
 	public bool upDir = false;
 
-	private CarCrash carCarsh;
+	private CarCrash carCrash;
 	Vector3 targetPosition;
 
 	// Use this for initialization
 	void Awake () {
-		carCarsh = GetComponent<CarCrash> ();
+		carCrash = GetComponent<CarCrash> ();
 	}
 	void Start () {
 
@@ -56,13 +56,13 @@ public class EnemyTruckCar : MonoBehaviour {
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
 			wallCrash = false;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 		if (this.transform.localPosition.y > 13f)
 		{
 			this.gameObject.SetActive (false);
 			this.transform.localPosition = Vector3.zero ;
-			carCarsh.crashCheck = false;
+			carCrash.crashCheck = false;
 		}
 			
 

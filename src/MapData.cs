@@ -19,5 +19,5 @@ public class MapData
     public string fileName;
     public int mapIndex;
     public bool spawn;
-    public bool warnigIcon;
+    public bool warningIcon;
 }

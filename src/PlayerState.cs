@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerState : MonoBehaviour {
 
-    void Awkae()
+    void Awake()
     {
 
     }

@@ -61,11 +61,11 @@ public class ScrollManager : MonoBehaviour {
 
                 warningIcon.SetActive(false);
             }
-            ChekcWarningIcon();
+            CheckWarningIcon();
         }
     }
 
-    void ChekcWarningIcon()
+    void CheckWarningIcon()
     {
         // Checks the tile before the current one in ring order, which is the newest tile on top.
         if(roads[PreviousRoadIndex(roadIndex)].GetComponent<RoadData>().warningIcon)
@@ -99,7 +99,7 @@ public class ScrollManager : MonoBehaviour {
             // Loads the first three rows of mapDatas; mapIndex is 1-based, hence the minus one.
             roads[i] = Instantiate(DataManager.Instance.mapManager.mapPrefb[DataManager.Instance.mapDatas[roadCount].mapIndex - 1]);
             roads[i].parent = gameStage;
-            roads[i].GetComponent<RoadData>().warningIcon = DataManager.Instance.mapDatas[roadCount].warnigIcon;
+            roads[i].GetComponent<RoadData>().warningIcon = DataManager.Instance.mapDatas[roadCount].warningIcon;
             roads[i].localPosition = new Vector3(roads[i].localPosition.x, roads[i].localPosition.y + gapValue * i, roads[i].localPosition.z);
 
             roadCount++;
@@ -127,7 +127,7 @@ public class ScrollManager : MonoBehaviour {
 
         roads[roadIndex] = Instantiate(DataManager.Instance.mapManager.mapPrefb[DataManager.Instance.mapDatas[roadCount].mapIndex - 1]);
         roads[roadIndex].parent = gameStage;
-        roads[roadIndex].GetComponent<RoadData>().warningIcon = DataManager.Instance.mapDatas[roadCount].warnigIcon;
+        roads[roadIndex].GetComponent<RoadData>().warningIcon = DataManager.Instance.mapDatas[roadCount].warningIcon;
         Debug.Log("roadIndex  :  " + roadIndex + "  icon " + roads[roadIndex].GetComponent<RoadData>().warningIcon);
 
         // Reports the row placed just before this one.

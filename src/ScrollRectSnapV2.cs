@@ -15,7 +15,7 @@ public class ScrollRectSnapV2 : MonoBehaviour
     public RectTransform center; //Center to compare the distance for each button
 
     private float[] distance; // All buttons distance to the center
-    private float[] distReposiion;
+    private float[] distReposition;
     private bool dragging = false; // If you are dragging
     private int bttnDistance; //will hold the distance between the buttons
     private int minButtonNum; //to hold the number of the button with smallest distance to center
@@ -115,7 +115,7 @@ public class ScrollRectSnapV2 : MonoBehaviour
 
         bttnLength = bttn.Length;
         distance = new float[bttnLength];
-        distReposiion = new float[bttnLength];
+        distReposition = new float[bttnLength];
 
         //Get the distance between buttons
         bttnDistance = (int)Mathf.Abs(bttn[1].GetComponent<RectTransform>().anchoredPosition.x - bttn[0].GetComponent<RectTransform>().anchoredPosition.x);
@@ -134,12 +134,12 @@ public class ScrollRectSnapV2 : MonoBehaviour
             carIndex = selectBox.carIndex;
             for (int i = 0; i < bttn.Length; i++)
             {
-                distReposiion[i] = center.GetComponent<RectTransform>().position.x - bttn[i].GetComponent<RectTransform>().position.x;
-                distance[i] = Mathf.Abs(distReposiion[i]);
+                distReposition[i] = center.GetComponent<RectTransform>().position.x - bttn[i].GetComponent<RectTransform>().position.x;
+                distance[i] = Mathf.Abs(distReposition[i]);
 
                 // A button more than half the ring width to one side jumps a full ring width to
                 // the other side, e.g. 24 buttons 300 apart wrap past 3600.
-                if (distReposiion[i] > bttnDistance * bttn.Length * 0.5f && cercleType)
+                if (distReposition[i] > bttnDistance * bttn.Length * 0.5f && cercleType)
                 {
                     float curX = bttn[i].GetComponent<RectTransform>().anchoredPosition.x;
                     float curY = bttn[i].GetComponent<RectTransform>().anchoredPosition.y;
@@ -148,7 +148,7 @@ public class ScrollRectSnapV2 : MonoBehaviour
                     bttn[i].GetComponent<RectTransform>().anchoredPosition = newAnchoredPos;
                 }
 
-                if (distReposiion[i] < -bttnDistance * bttn.Length * 0.5f && cercleType)
+                if (distReposition[i] < -bttnDistance * bttn.Length * 0.5f && cercleType)
                 {
                     float curX = bttn[i].GetComponent<RectTransform>().anchoredPosition.x;
                     float curY = bttn[i].GetComponent<RectTransform>().anchoredPosition.y;
